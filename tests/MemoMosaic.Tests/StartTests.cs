@@ -12,7 +12,7 @@ namespace MemoMosaic.Tests
     public class StartTests
     {
         /// <summary>The user's answers to message boxes, and what the app writes in reply.</summary>
-        internal static StringWriter Console(string input = "")
+        internal static StringWriter UseConsole(string input = "")
         {
             var output = new StringWriter();
             System.Console.SetIn(new StringReader(input));
@@ -23,7 +23,7 @@ namespace MemoMosaic.Tests
         [Fact]
         public void StartShowsTheMenuAndEachButtonOpensItsPageWithTheMenuBehind()
         {
-            Console();
+            UseConsole();
             App app = Phone.Start();
 
             Assert.Same(app.RootFrame, app.RootVisual);
