@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 
 namespace MemoMosaic
@@ -23,6 +25,7 @@ namespace MemoMosaic
         /// check so taps do not accumulate.
         /// </summary>
         int count = 0;
+        Random random = new Random();
 
         /// <summary>
         /// Builds a random 3×3 board and target colour. Navigating here again is how a new board
@@ -133,7 +136,7 @@ namespace MemoMosaic
         {
             int j;
             int[] b = new int[Number];
-            Random r = new Random();
+            Random r = random;
             for (int i = 0; i < Number; i++)
             {
                 // Next excludes its upper bound, hence maxNum + 1.
@@ -268,6 +271,16 @@ namespace MemoMosaic
 
             e.Cancel = true;
             base.OnBackKeyPress(e);
+        }
+
+        /// <summary>
+        /// A fresh board after a win takes the won board's place, so GoBack still reaches the menu.
+        /// </summary>
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            if (NavigationService.BackStack.First().Source.OriginalString == "/EasyPage.xaml")
+                NavigationService.RemoveBackEntry();
+            base.OnNavigatedTo(e);
         }
     }
 }

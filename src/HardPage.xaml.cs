@@ -1,10 +1,12 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using System.Windows.Media.Imaging;
+using System.Windows.Navigation;
 using System.ComponentModel;
 
 namespace MemoMosaic
@@ -232,7 +234,7 @@ namespace MemoMosaic
                 if (mbr == MessageBoxResult.OK)
                 {
                     // Navigating to this page again builds a new instance with a fresh random
-                    // board and adds it to the back stack.
+                    // board, which takes this won one's place on the back stack.
                     NavigationService.Navigate(new Uri("/HardPage.xaml", UriKind.Relative));
                 }
             }
@@ -321,6 +323,15 @@ namespace MemoMosaic
             // above, after OK.
             e.Cancel = true;
             base.OnBackKeyPress(e);
+        }
+
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            // A fresh board after a win takes the won board's place, so GoBack still reaches the
+            // menu.
+            if (NavigationService.BackStack.First().Source.OriginalString == "/HardPage.xaml")
+                NavigationService.RemoveBackEntry();
+            base.OnNavigatedTo(e);
         }
 
    

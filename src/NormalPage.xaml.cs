@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using System.Windows.Threading;
 using System.Windows.Resources;
@@ -26,6 +28,7 @@ namespace MemoMosaic
         /// the end of every click.
         /// </summary>
         int count = 0;
+        Random random = new Random();
         /// <summary>
         /// Builds a random 4×4 board and a random target colour. A new board comes from navigating
         /// to this page again.
@@ -143,7 +146,7 @@ namespace MemoMosaic
         {
             int j;
             int[] b = new int[Number];
-            Random r = new Random();
+            Random r = random;
             for (int i = 0; i < Number; i++)
             {
                 // The upper bound of Next is exclusive, hence the + 1.
@@ -280,6 +283,16 @@ namespace MemoMosaic
 
             e.Cancel = true;
             base.OnBackKeyPress(e);
+        }
+
+        /// <summary>
+        /// A fresh board after a win takes the won board's place, so GoBack still reaches the menu.
+        /// </summary>
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            if (NavigationService.BackStack.First().Source.OriginalString == "/NormalPage.xaml")
+                NavigationService.RemoveBackEntry();
+            base.OnNavigatedTo(e);
         }
         
     }

@@ -42,6 +42,10 @@ namespace System.Windows.Controls
     public class Page : UserControl
     {
         public NavigationService NavigationService { get; internal set; }
+
+        protected internal virtual void OnNavigatedTo(NavigationEventArgs e)
+        {
+        }
     }
 
     public class Border : FrameworkElement
@@ -84,7 +88,11 @@ namespace System.Windows.Controls
     /// </summary>
     public class Frame : ContentControl
     {
-        readonly Stack<object> backStack = new Stack<object>();
+        readonly Stack<JournalEntry> backStack = new Stack<JournalEntry>();
+
+        Uri source;
+
+        internal IEnumerable<JournalEntry> BackStack => backStack;
 
         public event EventHandler<NavigationEventArgs> Navigated;
 
@@ -106,8 +114,8 @@ namespace System.Windows.Controls
             }
             var page = Activator.CreateInstance(assembly.GetType((string)xaml.Attribute(Application.Xaml + "Class"), true));
             if (Content != null)
-                backStack.Push(Content);
-            Show(page);
+                backStack.Push(new JournalEntry(this.source, Content));
+            Show(source, page);
             return true;
         }
 
@@ -115,15 +123,20 @@ namespace System.Windows.Controls
         {
             if (!CanGoBack)
                 throw new InvalidOperationException("Nothing to go back to.");
-            Show(backStack.Pop());
+            var entry = backStack.Pop();
+            Show(entry.Source, entry.Page);
         }
 
-        void Show(object page)
+        internal JournalEntry RemoveBackEntry() => backStack.Pop();
+
+        void Show(Uri source, object page)
         {
+            this.source = source;
             Content = page;
             if (page is Page shown)
                 shown.NavigationService = new NavigationService(this);
             Navigated?.Invoke(this, new NavigationEventArgs());
+            (page as Page)?.OnNavigatedTo(new NavigationEventArgs());
         }
     }
 }
@@ -142,6 +155,24 @@ namespace System.Windows.Navigation
         public bool Navigate(Uri source) => frame.Navigate(source);
 
         public void GoBack() => frame.GoBack();
+
+        /// <summary>The pages behind the current one, the most recent first.</summary>
+        public IEnumerable<JournalEntry> BackStack => frame.BackStack;
+
+        public JournalEntry RemoveBackEntry() => frame.RemoveBackEntry();
+    }
+
+    public class JournalEntry
+    {
+        internal JournalEntry(Uri source, object page)
+        {
+            Source = source;
+            Page = page;
+        }
+
+        public Uri Source { get; }
+
+        internal object Page { get; }
     }
 
     public class NavigationEventArgs : EventArgs

@@ -42,9 +42,9 @@ namespace MemoMosaic.Tests
         [InlineData("Easy", 3, 3, new[] { "Green", "Orange", "Red" })]
         [InlineData("Normal", 4, 3, new[] { "Green", "Orange", "Red", "Red" })]
         [InlineData("Hard", 4, 4, new[] { "Green", "Orange", "Purple", "Red" })]
-        public void PlayingALevelMovesTheTappedRowAndColumnAndAWinStartsAFreshBoard(string level, int size, int colours, string[] row)
+        public void PlayingALevelMovesTheTappedRowAndColumnAndAWinStartsAFreshBoardInItsPlace(string level, int size, int colours, string[] row)
         {
-            var output = UseConsole();
+            var output = UseConsole("ok\n");
             var (page, tiles, buttons, target) = Open(level);
             Assert.Equal(size * size, tiles.Length);
             Assert.Contains(target.Tag, Colours.Take(colours));
@@ -67,6 +67,8 @@ namespace MemoMosaic.Tests
             Assert.Contains("Congratulations!", output.ToString());
             Assert.IsType(page.GetType(), Phone.CurrentPage);
             Assert.NotSame(page, Phone.CurrentPage);
+            Phone.Run("tap Return");
+            Assert.IsType<MainPage>(Phone.CurrentPage);
         }
 
         [Theory]
