@@ -89,16 +89,16 @@ namespace MemoMosaic
                 }
             }
 
-            int[] randomRed = new int[1];
+            int[] targetColor = new int[1];
             // The target is drawn from 1 to 3, so each colour is equally likely.
-            randomRed = GetRandomArray(1, 1, 3);
+            targetColor = GetRandomArray(1, 1, 3);
 
             border = new Border();
             border.Height = 76;
             border.Width = 76;
             for (int i = 0; i < 1; i++)
             {
-                switch (randomRed[i])
+                switch (targetColor[i])
                 {
                     case 1:
                         border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
@@ -135,28 +135,28 @@ namespace MemoMosaic
         public int[] GetRandomArray(int Number, int minNum, int maxNum)
         {
             int j;
-            int[] b = new int[Number];
+            int[] values = new int[Number];
             Random r = random;
             for (int i = 0; i < Number; i++)
             {
                 // Next excludes its upper bound, hence maxNum + 1.
                 int iNextNumber = r.Next(minNum, maxNum + 1);
-                int ifSame = 0;
+                int repeats = 0;
                 for (j = 0; j < i; j++)
                 {
-                    if (b[j] == iNextNumber)
+                    if (values[j] == iNextNumber)
                     {
-                        ifSame++;
+                        repeats++;
                     }
 
                 }
-                if (ifSame == 0)
-                    b[i] = iNextNumber;
+                if (repeats == 0)
+                    values[i] = iNextNumber;
                 else
                     i--;
 
             }
-            return b;
+            return values;
         }
         //the event for buttons.
         public void MyButtons_Click(Object sender, RoutedEventArgs e)

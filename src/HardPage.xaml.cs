@@ -40,10 +40,10 @@ namespace MemoMosaic
 
             for (int i = 0; i < 4; i++)
             {
-                int[] RandomArray1 = new int[4];
+                int[] numbers = new int[4];
                 // Drawing 4 distinct values from 1 to 4 shuffles 1..4, so every row starts with
                 // each colour exactly once.
-                RandomArray1 = GetRandomArray(4, 1, 4);
+                numbers = GetRandomArray(4, 1, 4);
 
                 for (int j = 0; j < 4; j++)
                 {
@@ -65,7 +65,7 @@ namespace MemoMosaic
                     borders[i, j].Height = 76;
                     borders[i, j].Width = 76;
 
-                    switch (RandomArray1[j])
+                    switch (numbers[j])
                     {
                         case 1://red
                             {
@@ -106,16 +106,16 @@ namespace MemoMosaic
                 }
             }
 
-            int[] RandomArray = new int[1];
+            int[] targetColor = new int[1];
             // A single draw from 1 to 4 picks the target colour.
-            RandomArray = GetRandomArray(1, 1, 4);
+            targetColor = GetRandomArray(1, 1, 4);
 
             border = new Border();
             border.Height = 76;
             border.Width = 76;
 
             for (int i = 0; i < 1; i++)
-                switch (RandomArray[i])
+                switch (targetColor[i])
                 {
                     case 1:
                         {
@@ -161,23 +161,23 @@ namespace MemoMosaic
             // Returns Number distinct values from minNum to maxNum inclusive, redrawing any
             // duplicate. Number must not exceed maxNum - minNum + 1, or the loop never ends.
             int j;
-            int[] b = new int[Number];
+            int[] values = new int[Number];
             Random r = random;
             for (j = 0; j < Number; j++)
             {
                 // The upper bound of Next is exclusive, hence the + 1 to include maxNum.
                 int iResult = r.Next(minNum, maxNum + 1);
-                int n = 0;
+                int repeats = 0;
                 for (int k = 0; k < j; k++)
                 {
-                    if (b[k] == iResult)
+                    if (values[k] == iResult)
                     {
-                        n++;
+                        repeats++;
                     }
                 }
-                if (n == 0)
+                if (repeats == 0)
                 {
-                    b[j] = iResult;
+                    values[j] = iResult;
                 }
                 else
                 {
@@ -185,7 +185,7 @@ namespace MemoMosaic
                     j--;
                 }
             }
-            return b;
+            return values;
         }
 
         //每颗随机方块的按钮

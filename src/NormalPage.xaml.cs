@@ -93,17 +93,17 @@ namespace MemoMosaic
                 }
             }
 
-            int[] randomRed = new int[1];
+            int[] targetColor = new int[1];
             // This draws one value from 1 to 4, and 4 again maps to red, so the target is red half
             // the time.
-            randomRed = GetRandomArray(1, 1, 4);
+            targetColor = GetRandomArray(1, 1, 4);
 
             border = new Border();
             border.Height = 76;
             border.Width = 76;
             for (int i = 0; i < 1; i++)
             {
-                switch (randomRed[i])
+                switch (targetColor[i])
                 {
                     case 1: 
                             border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
@@ -145,29 +145,29 @@ namespace MemoMosaic
         public int[] GetRandomArray(int Number, int minNum, int maxNum)
         {
             int j;
-            int[] b = new int[Number];
+            int[] values = new int[Number];
             Random r = random;
             for (int i = 0; i < Number; i++)
             {
                 // The upper bound of Next is exclusive, hence the + 1.
                 int iNextNumber = r.Next(minNum, maxNum + 1);
-                int ifSame = 0;
+                int repeats = 0;
                 for (j = 0; j < i; j++)
                 {
-                    if (b[j] == iNextNumber)
+                    if (values[j] == iNextNumber)
                     {
-                        ifSame++;
+                        repeats++;
                     }
 
                 }
                 // On a repeat the slot is stepped back and drawn again.
-                if (ifSame == 0)
-                    b[i] = iNextNumber;
+                if (repeats == 0)
+                    values[i] = iNextNumber;
                 else
                     i--;
 
             }
-            return b;
+            return values;
         }
 
         public void MyButtons_Click(Object sender, RoutedEventArgs e)
