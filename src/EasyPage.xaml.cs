@@ -37,10 +37,9 @@ namespace MemoMosaic
 
             for (int i = 0; i < 3; i++)
             {
-                int[] numbers = new int[3];
                 // Each row is a shuffle of 1–3, so every row starts with one red, one orange and
                 // one green.
-                numbers = GetRandomArray(3, 1, 3);
+                int[] numbers = GetRandomArray(3, 1, 3);
 
                 for (int j = 0; j < 3; j++)
                 {
@@ -89,30 +88,26 @@ namespace MemoMosaic
                 }
             }
 
-            int[] targetColor = new int[1];
             // The target is drawn from 1 to 3, so each colour is equally likely.
-            targetColor = GetRandomArray(1, 1, 3);
+            int[] targetColor = GetRandomArray(1, 1, 3);
 
             border = new Border();
             border.Height = 76;
             border.Width = 76;
-            for (int i = 0; i < 1; i++)
+            switch (targetColor[0])
             {
-                switch (targetColor[i])
-                {
-                    case 1:
-                        border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
-                        border.Tag = "Red";
-                        break;
-                    case 2:
-                        border.Background = new SolidColorBrush(Color.FromArgb(255, 239, 175, 62));
-                        border.Tag = "Orange";
-                        break;
-                    case 3:
-                        border.Background = new SolidColorBrush(Color.FromArgb(255, 109, 175, 76));
-                        border.Tag = "Green";
-                        break;
-                }
+                case 1:
+                    border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
+                    border.Tag = "Red";
+                    break;
+                case 2:
+                    border.Background = new SolidColorBrush(Color.FromArgb(255, 239, 175, 62));
+                    border.Tag = "Orange";
+                    break;
+                case 3:
+                    border.Background = new SolidColorBrush(Color.FromArgb(255, 109, 175, 76));
+                    border.Tag = "Green";
+                    break;
             }
             border.Margin = new Thickness(306, 600, 74, 28);
             border.Opacity = .8;
@@ -222,8 +217,7 @@ namespace MemoMosaic
                         {
                             buttons[i, j].Tag = 1;
                         }
-                        string string_color = buttons[i, j].Tag.ToString();
-                        switch (string_color)
+                        switch (buttons[i, j].Tag.ToString())
                         {
                             case "1":
                                 buttons[i, j].Tag = 1;

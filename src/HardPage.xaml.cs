@@ -40,10 +40,9 @@ namespace MemoMosaic
 
             for (int i = 0; i < 4; i++)
             {
-                int[] numbers = new int[4];
                 // Drawing 4 distinct values from 1 to 4 shuffles 1..4, so every row starts with
                 // each colour exactly once.
-                numbers = GetRandomArray(4, 1, 4);
+                int[] numbers = GetRandomArray(4, 1, 4);
 
                 for (int j = 0; j < 4; j++)
                 {
@@ -106,42 +105,40 @@ namespace MemoMosaic
                 }
             }
 
-            int[] targetColor = new int[1];
             // A single draw from 1 to 4 picks the target colour.
-            targetColor = GetRandomArray(1, 1, 4);
+            int[] targetColor = GetRandomArray(1, 1, 4);
 
             border = new Border();
             border.Height = 76;
             border.Width = 76;
 
-            for (int i = 0; i < 1; i++)
-                switch (targetColor[i])
-                {
-                    case 1:
-                        {
-                            border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xD6, 0x49, 0x32));
-                            border.Tag = "Red";
-                        }
-                        break;
-                    case 2:
-                        {
-                            border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xEF, 0xAF, 0x3E));
-                            border.Tag = "Orange";
-                        }
-                        break;
-                    case 3:
-                        {
-                            border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0x6D, 0xAF, 0x4c));
-                            border.Tag = "Green";
-                        }
-                        break;
-                    case 4:
-                        {
-                            border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xA2, 0x54, 0x92));
-                            border.Tag = "Purple";
-                        }
-                        break;
-                }
+            switch (targetColor[0])
+            {
+                case 1:
+                    {
+                        border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xD6, 0x49, 0x32));
+                        border.Tag = "Red";
+                    }
+                    break;
+                case 2:
+                    {
+                        border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xEF, 0xAF, 0x3E));
+                        border.Tag = "Orange";
+                    }
+                    break;
+                case 3:
+                    {
+                        border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0x6D, 0xAF, 0x4c));
+                        border.Tag = "Green";
+                    }
+                    break;
+                case 4:
+                    {
+                        border.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xA2, 0x54, 0x92));
+                        border.Tag = "Purple";
+                    }
+                    break;
+            }
             border.Margin = new Thickness(306, 600, 74, 28);
             border.Opacity = 0.8;
 
@@ -205,10 +202,7 @@ namespace MemoMosaic
                     if (i == row && j == col)
                     {
                         /*change color*/
-                        if (i == row || j == col)
-                        {
-                            ChangeColors(i, j);
-                        }
+                        ChangeColors(i, j);
                     }
                 }
             }

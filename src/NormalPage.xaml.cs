@@ -39,10 +39,9 @@ namespace MemoMosaic
 
             for (int i = 0; i < 4; i++)
             {
-                int[] numbers = new int[4];
                 // Each row gets 1–4 with no repeats. Value 4 is drawn as a second red, so every
                 // row starts with two reds, one orange and one green.
-                numbers = GetRandomArray(4, 1, 4);
+                int[] numbers = GetRandomArray(4, 1, 4);
 
                 for (int j = 0; j < 4; j++)
                 {
@@ -93,35 +92,31 @@ namespace MemoMosaic
                 }
             }
 
-            int[] targetColor = new int[1];
             // This draws one value from 1 to 4, and 4 again maps to red, so the target is red half
             // the time.
-            targetColor = GetRandomArray(1, 1, 4);
+            int[] targetColor = GetRandomArray(1, 1, 4);
 
             border = new Border();
             border.Height = 76;
             border.Width = 76;
-            for (int i = 0; i < 1; i++)
+            switch (targetColor[0])
             {
-                switch (targetColor[i])
-                {
-                    case 1: 
-                            border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
-                            border.Tag = "Red";
-                            break;
-                    case 2:
-                            border.Background = new SolidColorBrush(Color.FromArgb(255, 239, 175, 62));
-                            border.Tag = "Orange";
-                            break;
-                    case 3:
-                            border.Background = new SolidColorBrush(Color.FromArgb(255, 109, 175, 76));
-                            border.Tag = "Green";
-                            break;
-                    case 4:
-                            border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
-                            border.Tag = "Red";
-                            break;
-                }
+                case 1: 
+                        border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
+                        border.Tag = "Red";
+                        break;
+                case 2:
+                        border.Background = new SolidColorBrush(Color.FromArgb(255, 239, 175, 62));
+                        border.Tag = "Orange";
+                        break;
+                case 3:
+                        border.Background = new SolidColorBrush(Color.FromArgb(255, 109, 175, 76));
+                        border.Tag = "Green";
+                        break;
+                case 4:
+                        border.Background = new SolidColorBrush(Color.FromArgb(255, 214, 73, 50));
+                        border.Tag = "Red";
+                        break;
             }
             border.Margin = new Thickness(306, 600, 74, 28);
             border.Opacity = .8;
@@ -234,8 +229,7 @@ namespace MemoMosaic
                         {
                             buttons[i, j].Tag = 1;
                         }
-                        string string_color = buttons[i, j].Tag.ToString();
-                        switch (string_color)
+                        switch (buttons[i, j].Tag.ToString())
                         {
                             case "1": 
                                 buttons[i, j].Tag = 1;
